@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace NotificationMonitoringService.Infrastructure.Data
+{
+    public interface IUnitOfWork
+    {
+        Task<int> SaveChangesAsync();
+    }
+}
