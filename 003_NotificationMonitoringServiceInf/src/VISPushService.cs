@@ -94,6 +94,10 @@ namespace NotificationMonitoringService.Infrastructure.Services
                         continue;
                     }
 
+                    // VISResponseMsg holds at most 100 characters, so a longer reply is cut to fit
+                    // rather than failing the batch-wide save.
+                    var message = response.message?.Length > 100 ? response.message.Substring(0, 100) : response.message;
+
                     // A record counts as sent when VIS reports success or says it already holds
                     // the transaction, so a record that was posted before but never marked is not
                     // retried forever.
@@ -102,14 +106,14 @@ namespace NotificationMonitoringService.Infrastructure.Services
                         record.IsSentToVIS = true;
                         // Local server time, not UTC.
                         record.SentToVISOn = DateTime.Now;
-                        record.VISResponseMsg = response.message;
+                        record.VISResponseMsg = message;
                     }
                     else
                     {
                         // SentToVISOn is left as it was; only the flag and the reply are refreshed
                         // so the failure reason is kept.
                         record.IsSentToVIS = false;
-                        record.VISResponseMsg = response.message;
+                        record.VISResponseMsg = message;
                     }
 
                     _roadTaxesRecordRepository.Update(record);

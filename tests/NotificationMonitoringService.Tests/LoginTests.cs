@@ -73,7 +73,7 @@ public class LoginTests
         Assert.False(unknown.Success);
         Assert.Equal("Invalid credentials.", unknown.Message);
         Assert.False(wrong.Success);
-        Assert.Equal("Invalid password.", wrong.Message);
+        Assert.Equal("Invalid credentials.", wrong.Message);
         Assert.Null(wrong.Token);
     }
 }

@@ -18,33 +18,39 @@ public class VISPushTests
 
     public VISPushTests(ServiceFactory factory) => _factory = factory;
 
-    private static RoadTaxesRecord Record(string reference, string issueDate = "2026-01-01") =>
-        new() { UniqueReference = reference, TransactionRefNo = reference, VehicleNo = "VEH-" + reference, IssueDate = issueDate };
+    private static RoadTaxesRecord Record(string reference, string issueDate = "2026-01-01", string revenueCode = "RW-001") =>
+        new() { UniqueReference = reference, TransactionRefNo = reference, VehicleNo = "VEH-" + reference, IssueDate = issueDate, RevenueCode = revenueCode };
 
     [Fact]
-    public async Task PushBacklog_HangfireJobMarksTheNewest100Sent()
+    public async Task PushBacklog_HangfireJobMarksTheNewest100UnsentRoadWorthinessRecordsSent()
     {
         _factory.Vis.Answer = _ => VisHandler.Reply(true, "Posted");
-        await _factory.ResetAsync(Enumerable.Range(1, 101).Select(i => Record("REF" + i, $"2026-01-{i:D3}")).ToArray());
+        var sentBefore = Record("SENT", "2026-09-01");
+        sentBefore.IsSentToVIS = true;
+        sentBefore.VISResponseMsg = "earlier reply";
+        await _factory.ResetAsync(Enumerable.Range(1, 101).Select(i => Record("REF" + i, $"2026-01-{i:D3}"))
+            .Append(sentBefore).Append(Record("OTHER", "2026-09-02", "OTHER-001")).ToArray());
 
         var reply = await (await _factory.CreateClient().PostAsync("/api/roadtaxesrecord/push-backlog-to-vis", null))
             .Content.ReadFromJsonAsync<MessageClass<string>>();
         Assert.Equal(1, reply.StatusId);
 
         var records = await _factory.RecordsAsync();
-        for (var waited = 0; records.Count(x => x.IsSentToVIS) < 100 && waited < 60; waited++)
+        for (var waited = 0; records.Count(x => x.IsSentToVIS) < 101 && waited < 60; waited++)
         {
             await Task.Delay(1000);
             records = await _factory.RecordsAsync();
         }
 
-        Assert.All(records.Where(x => x.TransactionRefNo != "REF1"), x =>
+        Assert.All(records.Where(x => x.TransactionRefNo.StartsWith("REF") && x.TransactionRefNo != "REF1"), x =>
         {
             Assert.True(x.IsSentToVIS);
             Assert.Equal("Posted", x.VISResponseMsg);
             Assert.NotNull(x.SentToVISOn);
         });
         Assert.False(records.Single(x => x.TransactionRefNo == "REF1").IsSentToVIS);
+        Assert.Equal("earlier reply", records.Single(x => x.TransactionRefNo == "SENT").VISResponseMsg);
+        Assert.False(records.Single(x => x.TransactionRefNo == "OTHER").IsSentToVIS);
         var bearer = _factory.Services.GetRequiredService<IConfiguration>()["AppSettings:VISBearer"];
         Assert.Equal("Bearer " + Convert.ToHexStringLower(SHA512.HashData(Encoding.UTF8.GetBytes(bearer))), _factory.Vis.LastAuthorization);
     }
@@ -57,10 +63,12 @@ public class VISPushTests
         refused.SentToVISOn = earlier;
         var down = Record("DOWN");
         down.VISResponseMsg = "earlier reply";
-        await _factory.ResetAsync(Record("NEW"), Record("POSTED"), refused, down);
+        var longReply = new string('L', 150);
+        await _factory.ResetAsync(Record("NEW"), Record("POSTED"), refused, down, Record("LONG"));
         _factory.Vis.Answer = details => details.ReferenceNumber switch
         {
             "NEW" => VisHandler.Reply(true, "Vehicle posted"),
+            "LONG" => VisHandler.Reply(true, longReply),
             "POSTED" => VisHandler.Reply(false, "Transaction already Posted"),
             "REFUSED" => VisHandler.Reply(false, "Registration_Number is required"),
             _ => new HttpResponseMessage(HttpStatusCode.ServiceUnavailable),
@@ -84,5 +92,7 @@ public class VISPushTests
         Assert.False(records["DOWN"].IsSentToVIS);
         Assert.Equal("earlier reply", records["DOWN"].VISResponseMsg);
         Assert.Null(records["DOWN"].SentToVISOn);
+        Assert.True(records["LONG"].IsSentToVIS);
+        Assert.Equal(longReply[..100], records["LONG"].VISResponseMsg);
     }
 }

@@ -37,8 +37,8 @@ namespace NotificationMonitoringService.Application.Handler.Commands
 
             if (user == null)
             {
-                // An unknown user is told "Invalid credentials", but a wrong password is told
-                // "Invalid password", so the two replies differ.
+                // An unknown user and a wrong password get the same reply, so callers cannot
+                // tell which user names exist.
                 return new LoginResponse { Success = false, Message = "Invalid credentials." };
             }
 
@@ -46,7 +46,7 @@ namespace NotificationMonitoringService.Application.Handler.Commands
 
             if (!passwordStatus)
             {
-                return new LoginResponse { Success = false, Message = "Invalid password." };
+                return new LoginResponse { Success = false, Message = "Invalid credentials." };
             }
 
             // A token is made only after the password check passes.

@@ -16,7 +16,7 @@ using System.Threading.Tasks;
 namespace NotificationMonitoringService.Application.Handler.Commands
 {
     /// <summary>
-    /// Request with no parameters; the handler always takes the newest 100 records.
+    /// Request with no parameters; the handler always takes the newest 100 unsent road-worthiness records.
     /// </summary>
     public class PushAutoRegRoadWorthinessBackLogToVISCommand : IRequest<MessageClass<string>>
     {
@@ -45,9 +45,8 @@ namespace NotificationMonitoringService.Application.Handler.Commands
             {
                 var revCode = _appSettings.RoadWorthenessRevenueCode;
 
-                // Takes the 100 records with the latest IssueDate, whatever their VIS state, so
-                // records already sent are included too.
-                var backlog = await _repo.Query()
+                // Takes the 100 road-worthiness records not yet sent to VIS with the latest IssueDate.
+                var backlog = await _repo.Query(x => !x.IsSentToVIS && x.RevenueCode == revCode)
                     .OrderByDescending(x => x.IssueDate)
                     .Take(100)
                     .ToListAsync();
