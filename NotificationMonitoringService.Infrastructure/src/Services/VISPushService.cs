@@ -42,14 +42,14 @@ namespace NotificationMonitoringService.Infrastructure.Services
         /// <summary>
         /// An empty list sends nothing but still calls SaveChangesAsync.
         /// </summary>
-        public async Task PushBacklogToVISAsync(List<RoadTaxesRecord> resultList)
+        public async Task PushBacklogToVISAsync(List<RoadTaxesRecord> backlog)
         {
             // Create the SHA512 bearer once — required for every VIS request
             string bearer = HashValuesExtention.CreateSHA512(_appSettings.VISBearer.Trim());
             // Logged once per batch so failed requests can be matched to the configured endpoint.
             logger.LogInformation($"VIS BaseUrl: {_appSettings.VISServiceUrl}");
 
-            foreach (var record in resultList)
+            foreach (var record in backlog)
             {
                 try
                 {
