@@ -42,9 +42,7 @@ namespace NotificationMonitoringService.Application.Handler.Commands
                 return new LoginResponse { Success = false, Message = "Invalid credentials." };
             }
 
-            bool passwordStatus = _passwordHasher.VerifyPassword(user, request.Password);
-
-            if (!passwordStatus)
+            if (!_passwordHasher.VerifyPassword(user, request.Password))
             {
                 return new LoginResponse { Success = false, Message = "Invalid credentials." };
             }
